@@ -60,7 +60,7 @@ public class menu : MonoBehaviour {
 			stegeselectorisopen = true;
 			// Throws if no object has the "ReklamOgesi" tag or that object lacks the interstitial
 			// component.
-			GameObject.FindGameObjectWithTag("ReklamOgesi").GetComponent<AdmobMIRETRA_Interstitial>().Reklamac();
+			GameObject.FindGameObjectWithTag("ReklamOgesi").GetComponent<AdmobVNTIS_Interstitial>().Reklamac();
 		}
 	}
 	
