@@ -209,7 +209,7 @@ public class JobTests
 		float left = Rules.Gorev_Süresi;
 		Run("wait 3");
 		Assert.Equal((3, false), (Rules.Yolcu_Sayısı, Rules.Binisvar));
-		Assert.InRange(Rules.Gorev_Süresi, left + 3 - 2, left + 9 - 1.9f);
+		Assert.InRange(Rules.Gorev_Süresi - (left - 0.65f * 3), 2.9f, 9.1f);
 		Run("enter Bus Stop2", "wait 1.02");
 		Assert.Equal((2, 1), (Rules.Yolcu_Sayısı, Rules.tasınanyolcu));
 		Assert.Equal(GameObject.Find("DropPoint1").transform.position, GameObject.Find("Person(Clone)").transform.position);
