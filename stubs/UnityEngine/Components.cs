@@ -40,9 +40,10 @@ namespace UnityEngine
 	{
 		public float pitch = 1;
 		public AudioClip clip;
-		public bool loop, isPlaying;
-		public void Play() { isPlaying = true; Engine.Log("play " + clip?.name + (loop ? " (looping)" : "")); }
-		public void Stop() => isPlaying = false;
+		public bool loop;
+		public void Play() => Engine.Log("play " + clip?.name + (loop ? " (looping)" : ""));
+		/// <summary>Nothing is playing here to stop.</summary>
+		public void Stop() { }
 		public void PlayOneShot(AudioClip sound) => Engine.Log("sound " + sound?.name);
 	}
 

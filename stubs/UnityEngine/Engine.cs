@@ -52,7 +52,7 @@ namespace UnityEngine
 		{
 			Time.deltaTime = 0.02f * Time.timeScale;
 			var behaviours = Objects.SelectMany(o => o.components.OfType<MonoBehaviour>()).Where(b => b.enabled).ToList();
-			foreach (var b in behaviours.Where(b => !b.started).ToList()) { b.started = true; Call(b, "Start"); }
+			foreach (var b in behaviours.Where(b => !b.started)) { b.started = true; Call(b, "Start"); }
 			if (Time.timeScale > 0) foreach (var b in behaviours) Call(b, "FixedUpdate");
 			foreach (var b in behaviours) Call(b, "Update");
 			foreach (var r in routines.ToList()) Step(r);
