@@ -47,6 +47,7 @@ public class Kontroller : MonoBehaviour {
 	public Texture2D GamePausedText;
 	public bool pause;
 	private float Pitch;
+	private bool Frensescalıyor;
 	public GameObject Gas_Model;
 	public GameObject Breaker_Model;
 	public Texture2D vitesileriresim;
@@ -158,15 +159,23 @@ public class Kontroller : MonoBehaviour {
 			((AudioListener)Camera.main.GetComponent("AudioListener")).enabled = true;
 		}
 
-		// Brake sound needs more than the idle brake of MotorPower/3 and speed above 40. A looping
-		// reverse clip is not stopped here.
+		// Brake sound needs more than the idle brake of MotorPower/3 and speed above 40, and starts
+		// once a braking, not every frame. A looping reverse clip is not stopped here.
 		if(arkatekersagcol.brakeTorque > MotorPower/3 && Devamedenhız > 40) //Frene basıldığı anlardaki frenleme sesi.
 		{
-			Breaker_model_obj.audio.PlayOneShot(Frenses);
+			if(Frensescalıyor == false)
+			{
+				Breaker_model_obj.audio.PlayOneShot(Frenses);
+			}
+			Frensescalıyor = true;
 		}
-		else if(Breaker_model_obj.audio.clip != gerivitesesi)
+		else
 		{
-			Breaker_model_obj.audio.Stop();
+			Frensescalıyor = false;
+			if(Breaker_model_obj.audio.clip != gerivitesesi)
+			{
+				Breaker_model_obj.audio.Stop();
+			}
 		}
 
 	

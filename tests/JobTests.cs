@@ -160,6 +160,10 @@ public class JobTests
 		Assert.Equal((2, 40f, 80f), (Bus.Vites, Bus.Endüsükhız, Bus.Enyuksekhız));
 		Assert.Equal(1.35, Bus.audio.pitch, 3);
 		Assert.Contains("sound Frenses", Engine.Output);
+		Run("touch 680 440 0.1");
+		Assert.Single(Engine.Output, "sound Frenses");
+		Run("wait 0.04", "touch 680 440 0.04");
+		Assert.Equal(2, Engine.Output.Count(l => l == "sound Frenses"));
 		Run("rpm Bus 100");
 		Assert.Equal((1, 0f, 50f), (Bus.Vites, Bus.Endüsükhız, Bus.Enyuksekhız));
 		Run("rpm Bus 900", "wait 0.1", "touch 760 400");
