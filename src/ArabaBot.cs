@@ -47,11 +47,11 @@ public class ArabaBot : MonoBehaviour {
 		
 
 		
-		RaycastHit yeni; 
+		RaycastHit isabet; 
 		// Looks 20 units ahead; only PlayerPart or CarsCols tags count as obstacles.
-		if(Physics.Raycast(transform.position, transform.forward, out yeni,20f))
+		if(Physics.Raycast(transform.position, transform.forward, out isabet,20f))
 		{
-			if(yeni.collider.gameObject.tag == "PlayerPart" || yeni.collider.gameObject.tag == "CarsCols")
+			if(isabet.collider.gameObject.tag == "PlayerPart" || isabet.collider.gameObject.tag == "CarsCols")
 			{
 				Engelvarmı = true;
 				

@@ -32,16 +32,16 @@ public class Digertrafik : MonoBehaviour {
 					if(x == kullanılanbolgeler[y])
 					{
 							int w = Random.Range(0,TrafikBolgeleri[x].BolgeyeAiltNoktalar.Count);
-							GameObject SF = TrafikBolgeleri[x].BolgeyeAiltNoktalar[w].Baslangıcnok;
-							GameObject DF =  TrafikBolgeleri[x].BolgeyeAiltNoktalar[w].BitisNok;
+							GameObject Baslangıc = TrafikBolgeleri[x].BolgeyeAiltNoktalar[w].Baslangıcnok;
+							GameObject Bitis =  TrafikBolgeleri[x].BolgeyeAiltNoktalar[w].BitisNok;
 							// The int overload returns 40 to 49.
 							float hiz = Random.Range(40,50);
-							GameObject Arabux = Araba_Prefabs[Random.Range(0,Araba_Prefabs.Length)];
+							GameObject Araba = Araba_Prefabs[Random.Range(0,Araba_Prefabs.Length)];
 							// No spawn when the start point is within 35 units of the
 							// Player-tagged object.
-							if(Vector3.Distance(GameObject.FindGameObjectWithTag("Player").transform.position, SF.transform.position) > 35)
+							if(Vector3.Distance(GameObject.FindGameObjectWithTag("Player").transform.position, Baslangıc.transform.position) > 35)
 							{
-								ArabaUret(SF,DF,hiz,Arabux);
+								ArabaUret(Baslangıc,Bitis,hiz,Araba);
 							}
 
 					break;
@@ -57,10 +57,10 @@ public class Digertrafik : MonoBehaviour {
 	}
 	public void ArabaUret(GameObject BaslangıcNok, GameObject Bitisnok, float Speed, GameObject Araba)
 	{
-		GameObject Ax = (GameObject)Instantiate(Araba,BaslangıcNok.transform.position,BaslangıcNok.transform.rotation);
+		GameObject YeniAraba = (GameObject)Instantiate(Araba,BaslangıcNok.transform.position,BaslangıcNok.transform.rotation);
 		// Every prefab must carry ArabaBot.
-		Ax.GetComponent<ArabaBot>().TopSpeed = Speed;
-		Ax.GetComponent<ArabaBot>().SonDurakNoktası = Bitisnok;
+		YeniAraba.GetComponent<ArabaBot>().TopSpeed = Speed;
+		YeniAraba.GetComponent<ArabaBot>().SonDurakNoktası = Bitisnok;
 	}
 }
 [System.Serializable]

@@ -60,9 +60,9 @@ public class Kontroller : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		// The centre of mass is lowered to local y = -2 to keep the body steady.
-		Vector3 Yxc = rigidbody.centerOfMass;
-		Yxc.y =  -2;
-		rigidbody.centerOfMass = Yxc;
+		Vector3 Kütlemerkezi = rigidbody.centerOfMass;
+		Kütlemerkezi.y =  -2;
+		rigidbody.centerOfMass = Kütlemerkezi;
 			// Araba Pozisyonunu dengeleniyor.
 	}
 	

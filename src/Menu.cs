@@ -81,8 +81,8 @@ public class menu : MonoBehaviour {
 		if (Loading) {
 			// Shows "100/" followed by the whole percent, cutting any fraction at the first '.'; a
 			// progress of 0.456 gives "Game Loading : 100/45".
-			string srt ="Game Loading : 100/"+(async.progress*100).ToString().Split('.')[0];
-			GUI.Label(new Rect(Screen.width/4f,Screen.height/4f,Screen.width/2,Screen.height/6), srt, stil);
+			string Yuklemeyazısı ="Game Loading : 100/"+(async.progress*100).ToString().Split('.')[0];
+			GUI.Label(new Rect(Screen.width/4f,Screen.height/4f,Screen.width/2,Screen.height/6), Yuklemeyazısı, stil);
 		}
 		if (stegeselectorisopen) {
 			if (Gameoverreturn ) {
