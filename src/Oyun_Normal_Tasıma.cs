@@ -38,7 +38,6 @@ public class Oyun_Normal_Tasıma : MonoBehaviour {
 			PlayerPrefs.SetString(Acılacakoyun,"1");
 			PlayerPrefs.SetString("Gameoverstage","1");
 			PlayerPrefs.SetString("Gamesuc","1");
-			PlayerPrefs.SetString(Acılacakoyun,"1");
 			PlayerPrefs.SetString("nextlevel",Nextlevel);
 			PlayerPrefs.SetString("Gamerestartlevel",Application.loadedLevelName);
 			Application.LoadLevel("Harita1");
@@ -141,7 +140,7 @@ public class Oyun_Normal_Tasıma : MonoBehaviour {
 			Yolcu_Sayısı--;
 			tasınanyolcu++;
 			Sescalıcıx.audio.PlayOneShot(Sesbinme);
-			GameObject Y = (GameObject)Instantiate(toppeoples[Random.Range(0,toppeoples.Length)],yolcunoktaları[x].transform.position,yolcunoktaları[x].transform.rotation);
+			Instantiate(toppeoples[Random.Range(0,toppeoples.Length)],yolcunoktaları[x].transform.position,yolcunoktaları[x].transform.rotation);
 			yield return new WaitForSeconds(1);
 			Gorev_Süresi +=Random.Range(1,4);
 		}
